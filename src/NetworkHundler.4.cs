@@ -3,11 +3,45 @@ using UnityEngine;
 using UnityEngine.UI;
 using ExitGames.Client.Photon;
 using System.Collections;
-using UnityEngine.Advertisements;
-using PUNTutorial2;
 using System.Collections.Generic;
 public partial class NetworkHundler : MonoBehaviour
 {
+    // Joins an open room of this table (price, mode, decks and size), or creates one.
+    public void ClickOnFindOnlineMatch()
+    {
+        if (GoogleMobileAdsDemoScript.instance.Join)
+        {
+            PhotonNetwork.JoinRandomRoom(TableProperties(), (byte)MaxPlayer);
+        }
+        else
+        {
+            CreateTableRoom();
+        }
+    }
+
+    private void OnPhotonRandomJoinFailed(object[] codeAndMsg)
+    {
+        CreateTableRoom();
+    }
+
+    void CreateTableRoom()
+    {
+        RoomOptions options = new RoomOptions();
+        options.MaxPlayers = (byte)MaxPlayer;
+        options.CustomRoomProperties = TableProperties();
+        options.CustomRoomPropertiesForLobby = new string[] { Global.TablePrice, Global.GameMode, Global.TotalDeck };
+        PhotonNetwork.CreateRoom(null, options, TypedLobby.Default);
+    }
+
+    PhotonHashtable TableProperties()
+    {
+        PhotonHashtable properties = new PhotonHashtable();
+        properties.Add(Global.TablePrice, Global.Table_Price);
+        properties.Add(Global.GameMode, Global.Gm_Mode);
+        properties.Add(Global.TotalDeck, Global.Total_Deck);
+        return properties;
+    }
+
     /// <summary>
     /// Ends a trick for whichever seat won it. It counts the tens and credits them to one team,
     /// starts each played card's fly-off animation, updates trick totals, and then hands off to a

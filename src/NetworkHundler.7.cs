@@ -416,6 +416,52 @@ public partial class NetworkHundler : MonoBehaviour
     }
 
     /// <summary>
+    /// Returns the highest card of suit c held by Player_ID, the mirror of
+    /// PickTheSmallestCardFromAnyUttar: a 9 is taken only when the suit holds nothing else.
+    /// </summary>
+    public GameObject PickTheHighestCardFromAnyUttar(char c, int Player_ID)
+    {
+        GameObject Card = null;
+        if (c == 'c')
+        {
+            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Chatti);
+            if (Card == null)
+            {
+                Card = AllLobbyPlayers[Player_ID].Chatti.ElementAt(Random.Range(0,
+                    AllLobbyPlayers[Player_ID].Chatti.Count));
+            }
+        }
+        else if (c == 'f')
+        {
+            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Fali);
+            if (Card == null)
+            {
+                Card = AllLobbyPlayers[Player_ID].Fali.ElementAt(Random.Range(0,
+                    AllLobbyPlayers[Player_ID].Fali.Count));
+            }
+        }
+        else if (c == 'k')
+        {
+            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Kali);
+            if (Card == null)
+            {
+                Card = AllLobbyPlayers[Player_ID].Kali.ElementAt(Random.Range(0,
+                    AllLobbyPlayers[Player_ID].Kali.Count));
+            }
+        }
+        else
+        {
+            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Lali);
+            if (Card == null)
+            {
+                Card = AllLobbyPlayers[Player_ID].Lali.ElementAt(Random.Range(0,
+                    AllLobbyPlayers[Player_ID].Lali.Count));
+            }
+        }
+        return Card;
+    }
+
+    /// <summary>
     /// Reports whether Player_ID holds at least one card of suit c. Unlike the pickers, an unknown
     /// char gives false here.
     /// </summary>
@@ -619,6 +665,33 @@ public partial class NetworkHundler : MonoBehaviour
                     mindi = AllLobbyPlayers[Player_ID].Lali[i];
                     break;
                 }
+            }
+        }
+        return mindi;
+    }
+
+    /// <summary>
+    /// Returns the 9 that Player_ID gives to a trick its partner side takes. While the player
+    /// holds the led suit only that suit's 9 may go; otherwise the first 9 of a suit other than
+    /// the trump. Returns null when there is none, so the caller's fallback runs.
+    /// </summary>
+    public GameObject PickMindiForHideUttar(int Player_ID)
+    {
+        GameObject mindi = null;
+        if (CardInRunningUtter.Count != 0 && CheckAnyPlayerContainsAnyCard(CardInRunningUtter[0].name[0], Player_ID))
+        {
+            return PickTheMindiFromTheUttar(CardInRunningUtter[0].name[0], Player_ID);
+        }
+        foreach (char c in new char[] { 'c', 'f', 'k', 'l' })
+        {
+            if (HakamPadi && c == Hakam.name[0])
+            {
+                continue;
+            }
+            mindi = PickTheMindiFromTheUttar(c, Player_ID);
+            if (mindi != null)
+            {
+                break;
             }
         }
         return mindi;
@@ -1090,6 +1163,41 @@ public partial class NetworkHundler : MonoBehaviour
     }
 
     /// <summary>
+    /// Picks the card that sets the katte trump from the longest free suits. A suit holding a 9
+    /// comes first, so the trump protects it; the card played is that suit's lowest other card.
+    /// When no free suit has a card left, the lowest card of the hand is played.
+    /// </summary>
+    public GameObject CheckMindi(List<List<GameObject>> FreeUttar)
+    {
+        GameObject Card = null;
+        foreach (List<GameObject> uttar in FreeUttar)
+        {
+            if (uttar.Any(card => card.tag == "9"))
+            {
+                Card = PickTheSmallestValueCard(uttar);
+                if (Card == null)
+                {
+                    Card = uttar[0];
+                }
+                return Card;
+            }
+        }
+        foreach (List<GameObject> uttar in FreeUttar)
+        {
+            if (uttar.Count != 0)
+            {
+                return PickTheSmallestValueCard(uttar);
+            }
+        }
+        Card = PickTheSmallestValueCard(AllLobbyPlayers[Katte_Hakam_player_id].TotalCards);
+        if (Card == null)
+        {
+            Card = AllLobbyPlayers[Katte_Hakam_player_id].TotalCards.ElementAt(Random.Range(0, AllLobbyPlayers[Katte_Hakam_player_id].TotalCards.Count));
+        }
+        return Card;
+    }
+
+    /// <summary>
     /// Returns the size of the suit used to set trump. It walks suits from most to fewest cards. A
     /// suit of 5 or more is taken at once. A smaller suit is skipped only when it is the suit a
     /// partner is out of. For example, with c=4, f=4, k=2, l=3 and a partner out of c, the result
@@ -1134,6 +1242,15 @@ public partial class NetworkHundler : MonoBehaviour
             }
         }
         return CardsNumber;
+    }
+
+    /// <summary>
+    /// The hand in the order SortCard gives: by name descending, so the suits are grouped and
+    /// each runs from the ace down.
+    /// </summary>
+    public List<GameObject> CardSort(List<GameObject> cards)
+    {
+        return cards.OrderByDescending(go => go.name).ToList();
     }
 
     /// <summary>

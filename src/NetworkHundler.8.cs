@@ -1,5 +1,4 @@
 using System;
-using Photon;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +9,63 @@ using JetBrains.Annotations;
 
 public partial class NetworkHundler : MonoBehaviour
 {
+    /// <summary>
+    /// Picks the third card of a trick before the trump is known. The partner led the trick, so
+    /// highestIndex 0 means the partner is winning it. When the player is out of suit c, this call
+    /// sets the trump, as PickTheForthCardBeforeHakam does.
+    /// </summary>
+    public GameObject PickTheThirdCardBeforeHakam(char c, int Player_ID, GameObject HighestCard)
+    {
+        GameObject PickD = null;
+        bool AnyPlayerContainsCardMindi = CheckAnyPlayerContainsAnyCard(c, Player_ID);
+
+        if (AnyPlayerContainsCardMindi)
+        {
+            bool MindiInRunninghandi = CheckMindiInRunningUttar(CardInRunningUtter);
+
+            if (highestIndex == 0 && HighestCard.tag == "13" && TotalAekka[c].Count <= 1)
+            {
+                // The partner's ace can no longer be beaten in this suit, so the 9 goes to it.
+                PickD = PickTheMindiFromTheUttar(c, Player_ID);
+            }
+            else if (MindiInRunninghandi)
+            {
+                PickD = PickTheHighestCardthanMindi(c, Player_ID, 13);
+                if (PickD == null && highestIndex != 0)
+                {
+                    PickD = PickTheHighestCardthanMindi(c, Player_ID, int.Parse(HighestCard.tag));
+                }
+            }
+            else if (highestIndex != 0)
+            {
+                PickD = PickTheHighestCardthanMindi(c, Player_ID, int.Parse(HighestCard.tag));
+            }
+
+            if (PickD == null)
+                PickD = PickTheSmallestCardFromAnyUttar(c, Player_ID);
+        }
+        else
+        {
+            HakamPadi = true;
+
+            if (Global.Gm_Mode == 0)
+            {
+                HideHakamPadi = true;
+                SettheHakamOpenAnimation();
+                SetHakamToAllPlayers();
+                PickD = PickCardFromHakam(Player_ID);
+            }
+            else
+            {
+                PickD = PickCardToSetKatteHakam(Player_ID);
+                Hakam = PickD;
+                SetHakamToAllPlayers();
+            }
+        }
+
+        return PickD;
+    }
+
     /// <summary>
     /// Picks the card Player_ID plays, given the lead suit c and the card currently highest in the
     /// trick, once the trump is known. Branches may leave PickD null. The fallbacks then use the
@@ -1062,6 +1118,33 @@ public partial class NetworkHundler : MonoBehaviour
         return isContains;
     }
 
+
+    /// <summary>
+    /// True when a partner still to play in this trick is known to be out of suit c (its
+    /// HakamUttar lists c, or c is its KapatUttar). CheckCount 1 checks the seat two on; at six
+    /// players, CheckCount 2 also checks the seat four on.
+    /// </summary>
+    public bool FindKapatInUttar(int Player_ID, int CheckCount, char c)
+    {
+        bool isKapat = false;
+        int StillToPlay = MaxPlayer - CardInRunningUtter.Count - 1;
+        for (int offset = 2; offset <= 4; offset = offset + 2)
+        {
+            if (offset == 4 && (MaxPlayer != 6 || CheckCount != 2))
+            {
+                break;
+            }
+            int Partner_ID = Player_ID + offset;
+            if (Partner_ID >= MaxPlayer)
+                Partner_ID = Partner_ID - MaxPlayer;
+
+            if (offset <= StillToPlay && (AllLobbyPlayers[Partner_ID].HakamUttar.Contains(c) || AllLobbyPlayers[Partner_ID].KapatUttar == c))
+            {
+                isKapat = true;
+            }
+        }
+        return isKapat;
+    }
 
     /// <summary>
     /// When AnyPlayerContainsCardMindi is false, this method has the same trump-setting side

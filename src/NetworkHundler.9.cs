@@ -399,6 +399,64 @@ public partial class NetworkHundler : MonoBehaviour
 	}
 
 	/// <summary>
+	/// True when an opponent still to play in this trick is known to be out of suit c (its
+	/// HakamUttar lists c, or c is its KapatUttar). CheckCount 1 checks the seat after Player_ID;
+	/// CheckCount 2 also the seat three on, and at six players the seat five on.
+	/// </summary>
+	public bool FindEnymyKapatInUttar(int Player_ID, int CheckCount, char c)
+	{
+		bool isKapat = false;
+		int StillToPlay = MaxPlayer - CardInRunningUtter.Count - 1;
+		for (int offset = 1; offset < MaxPlayer; offset = offset + 2)
+		{
+			if (offset > 1 && CheckCount != 2)
+			{
+				break;
+			}
+			int Enemy_ID = Player_ID + offset;
+			if (Enemy_ID >= MaxPlayer)
+			{
+				Enemy_ID -= MaxPlayer;
+			}
+			if (offset <= StillToPlay && (AllLobbyPlayers[Enemy_ID].HakamUttar.Contains(c) || AllLobbyPlayers[Enemy_ID].KapatUttar == c))
+			{
+				isKapat = true;
+			}
+		}
+		return isKapat;
+	}
+
+	/// <summary>
+	/// The card played right after the hidden trump is opened, by a player out of the led suit:
+	/// the highest trump when the trick holds a 9, else the lowest trump; without a trump, the
+	/// lowest card that is not a 9.
+	/// </summary>
+	public GameObject PickCardFromHakam(int Player_ID)
+	{
+		GameObject _temp = null;
+		if (CheckAnyPlayerContainsAnyCard(Hakam.name[0], Player_ID))
+		{
+			if (CheckMindiInRunningUttar(CardInRunningUtter))
+			{
+				_temp = PickTheHighestCardFromAnyUttar(Hakam.name[0], Player_ID);
+			}
+			else
+			{
+				_temp = PickTheSmallestCardFromAnyUttar(Hakam.name[0], Player_ID);
+			}
+		}
+		else
+		{
+			_temp = PickSmallestHideCard(Player_ID);
+		}
+		if (_temp == null)
+		{
+			_temp = AllLobbyPlayers[Player_ID].TotalCards.ElementAt(UnityEngine.Random.Range(0, AllLobbyPlayers[Player_ID].TotalCards.Count));
+		}
+		return _temp;
+	}
+
+	/// <summary>
 	/// If nobody still holds suit c, this call is where HakamPadi is set and the Hakam gets
 	/// decided.
 	/// </summary>

@@ -11,6 +11,51 @@ public partial class NetworkHundler : MonoBehaviour
 
     #region properties
 
+    public PhotonView photonView
+    {
+        get { return GetComponent<PhotonView>(); }
+    }
+    public BackButtonDelegate BackButtonEvent;
+
+    [Header("Panels")]
+    public GameObject MyTimer, MyTurn, ShowResultPannel, TimerPannel, ServerDisconnectPannel, ServerDisconnectPannelDissable;
+    public GameObject PlayerSocket, EnemySocket, WinningScreen, ResultText, Coat, HakamPopup, TimeForHukam, ExitPanel, InforMationScreen, SoundSwitch, VibrationSwitch, Not_enough_coins_panel, Lodingpannel;
+    public Button ContinueButton, PopScreenDisable, Not_enough_coins_panel_disable;
+    public Image MyTaj;
+    public Text MindiText, CoinText, CounDown, RoomList, EnemyHandText, OurHandText, WinningTamText, LosingTamText;
+    public InputField PlayerName;
+
+    [Header("Seats")]
+    public Image[] Players4, Players6, Highlight4, Highlight6;
+    public List<Image> PLayerImages, PLayer6Images;
+    public Sprite YouWon, YouLose, MySprite, OurPartner, EnemyPartner, BackCardSprite;
+    public Sprite[] AiPlayerSprite;
+    public string[] AiPlayerName;
+    public AudioSource HakamSound, Pickmindi, GetMindi, EnymyGetMindi, WinningSound, ButtonClick;
+
+    [Header("Layout")]
+    public Vector3[] CardPosition4player, CardPosition6player, CardRotation4player, CardRotation6player, PositionOfCards;
+    public Vector2[] PlayerPositions, PlayerPositionsformitab;
+
+    [Header("Animations")]
+    public string[] OurSocketCardAnimation, EnemySocketCardAnimation, CardShuffle4Player, CardShuffle6Player, HideHakamAnimation4Player, HideHakamAnimation6Player, PickCard4PlayerAnim, PickCard6PlayerAnim, HakamOpenAnimation4, HakamOpenAnimation6, TimeforHukam4, TimeforHukam6;
+    public List<string> Highest4player, HighestDissable4player, Highest6player, HighestDissable6player, HighestDissable4playerMitab, HighestDissable4playerMiTab, HighestDissable6playerMitab, HighestDissable6playerMiTab;
+
+    [Header("Game")]
+    public GameObject Cards, BackCard, MiddleBackCard;
+    public List<RoomPlayers> AllLobbyPlayers;
+    public List<PhotonPlayer> LobbyPlayers;
+    public List<GameObject> Players, BackCards, AllCards, GameDeck, CardInRunningUtter, CheckhighestCard;
+    public List<byte[]> ProfileImage;
+    public Dictionary<int, List<GameObject>> CheckC, PlayerDeck;
+    public Dictionary<char, List<GameObject>> TotalAekka, TotalMindi;
+    public Team[] team;
+    public int MaxPlayer, PlayerIndex, HideIndex, SelectedTable, RunningPlayearId, firstUttarindex, HighestIndex, highestIndex, Totalplayer, CheckResponce, Timer, Random_Index, TotalUtter, OurSocketCount, EnemySocketCount, Katte_Hakam_player_id;
+    public int PlayerCoin, TotalGameWon, Sound, Vibrate, touch, totalcoin;
+    public bool HakamPadi, HideHakamPadi, TimeForHakam, ShowDisconnectingPopUp, AllowRotate, AllowToRotateWinningPlayer, HighCardAssign, SetUttar, SartCounDown;
+    public GameObject Hakam, PickCard, RunningFirstCard;
+    public GameState gameState;
+
     [PunRPC]
     public void SetSockets(int index)
     {
@@ -168,6 +213,209 @@ public partial class NetworkHundler : MonoBehaviour
     }
 
 
+
+
+    void Start()
+    {
+        MaxPlayer = Global.TotalPLayer;
+        AllLobbyPlayers = new List<RoomPlayers>();
+        LobbyPlayers = new List<PhotonPlayer>();
+        Players = new List<GameObject>();
+        BackCards = new List<GameObject>();
+        AllCards = new List<GameObject>();
+        GameDeck = new List<GameObject>();
+        CardInRunningUtter = new List<GameObject>();
+        CheckhighestCard = new List<GameObject>();
+        ProfileImage = new List<byte[]>();
+        CheckC = new Dictionary<int, List<GameObject>>();
+        PlayerDeck = new Dictionary<int, List<GameObject>>();
+        TotalAekka = new Dictionary<char, List<GameObject>>();
+        TotalMindi = new Dictionary<char, List<GameObject>>();
+        team = new Team[2];
+        for (int a = 0; a < 2; a++)
+        {
+            team[a].FirstChatti = true;
+            team[a].FirstFali = true;
+            team[a].FirstKali = true;
+            team[a].FirstLali = true;
+        }
+        Sound = PlayerPrefs.GetInt("Sound", 1);
+        Vibrate = PlayerPrefs.GetInt("Vibrate", 1);
+        PlayerCoin = PlayerPrefs.GetInt("Coins", 5000);
+        TotalGameWon = PlayerPrefs.GetInt("TotalGameWon", 0);
+        SelectedTable = PlayerPrefs.GetInt("TableValue", Global.Table_Price);
+        SetPlayerPositionInTable();
+        BackButtonEvent = ClickOnExitScreen;
+        PhotonNetwork.playerName = PlayerPrefs.GetString("PlayerName", "Guest");
+        PhotonNetwork.ConnectUsingSettings("1.0");
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            BackButtonEvent();
+        }
+        if (Input.GetMouseButtonDown(0))
+        {
+            Collider2D touched = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+            if (touched != null)
+            {
+                ClickOnCard(touched.gameObject);
+            }
+        }
+    }
+
+    // A tap on one of the dealer's back cards hides it as trump; a tap on a card of the local hand
+    // plays it, when it is the local player's turn.
+    void ClickOnCard(GameObject card)
+    {
+        if (BackCards.Contains(card))
+        {
+            if (Global.Gm_Mode == 0 && PlayerIndex == HighestIndex && RunningPlayearId == PlayerIndex && Hakam == null)
+            {
+                HideIndex = BackCards.IndexOf(card);
+                Hakam = AllLobbyPlayers[PlayerIndex].TotalCards[HideIndex];
+                foreach (GameObject g in BackCards)
+                {
+                    g.GetComponent<BoxCollider2D>().enabled = false;
+                }
+                photonView.RPC("HideTheCardOfAiPlayer", PhotonTargets.All, Hakam.name, PlayerIndex);
+            }
+            return;
+        }
+        if (RunningPlayearId != PlayerIndex || !AllLobbyPlayers[PlayerIndex].TotalCards.Contains(card))
+        {
+            return;
+        }
+        if (Global.Gm_Mode == 1 && TimeForHakam && !HakamPadi)
+        {
+            TimeForHakam = false;
+            HakamPadi = true;
+            Hakam = card;
+            Katte_Hakam_player_id = PlayerIndex;
+            SetHakamToAllPlayers();
+        }
+        if (Sound == 1 && card.tag == "9")
+        {
+            Pickmindi.Play();
+        }
+        if (card.tag == "13")
+        {
+            TotalAekka[card.name[0]].Remove(card);
+        }
+        if (card.tag == "9")
+        {
+            TotalMindi[card.name[0]].Remove(card);
+        }
+        foreach (GameObject g in AllLobbyPlayers[PlayerIndex].TotalCards)
+        {
+            g.GetComponent<BoxCollider2D>().enabled = false;
+        }
+        photonView.RPC("SetAnimationOfAiPlayerCard", PhotonTargets.All, card.name, PlayerIndex);
+    }
+
+    private void OnJoinedRoom()
+    {
+        // Player ID n sits at index n - 1.
+        PlayerIndex = PhotonNetwork.player.ID - 1;
+        LobbyPlayers.Add(PhotonNetwork.player);
+        photonView.RPC("FillTheLobbyPlayers", PhotonTargets.All, PhotonNetwork.player.NickName, "Player");
+        photonView.RPC("SettheLocalPlayer", PhotonTargets.All, LobbyPlayers.Count);
+        StartCoroutine(FetchObject());
+        if (PhotonNetwork.player.IsMasterClient)
+        {
+            Timer = 10;
+            TimerPannel.SetActive(true);
+            StartCoroutine(StartTimer());
+        }
+    }
+
+    // The turn marker of a seat: MyTurn for the local seat, the seat's marker for the others.
+    public void SetPlayerTurn(int index, bool turn)
+    {
+        RoomPlayers player = AllLobbyPlayers[index];
+        player.MyTurn = turn;
+        AllLobbyPlayers[index] = player;
+        if (index == PlayerIndex)
+        {
+            MyTurn.SetActive(turn);
+            return;
+        }
+        int position = index - PlayerIndex - 1;
+        if (position < 0)
+        {
+            position += MaxPlayer;
+        }
+        Image[] seats = MaxPlayer == 4 ? Players4 : Players6;
+        if (turn)
+        {
+            StartCoroutine(HighlightedAnimation(position, seats));
+        }
+        else
+        {
+            AllowRotate = false;
+            seats[position].transform.GetChild(0).gameObject.SetActive(false);
+        }
+    }
+
+    // Shows the trump to every player: its cards tinted and the trump popup.
+    public void SetHakamToAllPlayers()
+    {
+        photonView.RPC("SetHakamColor", PhotonTargets.All);
+        int index = GetHakamPopupIndex(Hakam);
+        for (int a = 0; a < 4; a++)
+        {
+            HakamPopup.transform.GetChild(a).gameObject.SetActive(a == index);
+        }
+        StartCoroutine(WaitForHakamPopupAnimation());
+    }
+
+    // The table's pot: every seat's price.
+    public void CoinAnimation()
+    {
+        CoinText.text = (Global.Table_Price * MaxPlayer).ToString();
+    }
+
+    public void ButtonSoundPlay()
+    {
+        if (Sound == 1)
+        {
+            ButtonClick.Play();
+        }
+    }
+
+    // The screen's diagonal in inches, from its size in pixels and its dots per inch.
+    public float DeviceDiagonalSizeInInches()
+    {
+        float screenWidth = Screen.width / Screen.dpi;
+        float screenHeight = Screen.height / Screen.dpi;
+        return Mathf.Sqrt(Mathf.Pow(screenWidth, 2) + Mathf.Pow(screenHeight, 2));
+    }
+
+    public void SetKapatPlayer(int playerId, char suit)
+    {
+        RoomPlayers player = AllLobbyPlayers[playerId];
+        player.KapatUttar = suit;
+        AllLobbyPlayers[playerId] = player;
+    }
+
+    public void SetKapatFlag(int playerId, bool value)
+    {
+        RoomPlayers player = AllLobbyPlayers[playerId];
+        player.Kapat = value;
+        AllLobbyPlayers[playerId] = player;
+    }
+
+    // An empty list of aces and of tens for each suit letter, filled while the deck is dealt.
+    public void SetTotalAkka()
+    {
+        foreach (char suit in new char[] { 'c', 'f', 'k', 'l' })
+        {
+            TotalAekka[suit] = new List<GameObject>();
+            TotalMindi[suit] = new List<GameObject>();
+        }
+    }
 
     #region Fillling player cards
     [PunRPC]
