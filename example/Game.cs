@@ -31,7 +31,9 @@ public static class Game
                 Press(string.Join(" ", parts.Skip(1)));
                 break;
             case "type":
-                Find(parts[1]).GetComponent<InputField>().text = parts.Length > 2 ? parts[2] : "";
+                InputField field = Find(parts[1]).GetComponent<InputField>();
+                field.text = parts.Length > 2 ? parts[2] : "";
+                field.onEndEdit.Invoke(field.text);
                 break;
             case "tap":
                 Host.Tap(Find(string.Join(" ", parts.Skip(1))));

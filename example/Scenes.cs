@@ -72,7 +72,8 @@ public static class Scenes
         MainGameScript menu = new GameObject("MainGameScript").AddComponent<MainGameScript>();
         menu.tablePrice = (int[])TablePrices.Clone();
         Fill(menu);
-        // The buttons that the scene wires to the scripts' methods.
+        menu.Name.onValueChanged.AddListener(text => menu.ChangePlayerName());
+        menu.Name.onEndEdit.AddListener(text => menu.EndEditName());
         DemoScript demo = new GameObject("DemoScript").AddComponent<DemoScript>();
         Fill(demo);
     }

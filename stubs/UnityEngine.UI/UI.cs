@@ -18,6 +18,15 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
+    }
 }
 
 namespace UnityEngine.UI
@@ -61,12 +70,20 @@ namespace UnityEngine.UI
     {
         string value = "";
         public int characterLimit { get; set; }
+        public UnityEvent<string> onValueChanged { get; } = new UnityEvent<string>();
+        public UnityEvent<string> onEndEdit { get; } = new UnityEvent<string>();
 
-        /// <summary>As typed: cut to characterLimit when one is set.</summary>
+        /// <summary>As typed: cut to characterLimit when one is set; a change is reported.</summary>
         public string text
         {
             get => value;
-            set => this.value = characterLimit > 0 && value.Length > characterLimit ? value.Substring(0, characterLimit) : value;
+            set
+            {
+                string cut = characterLimit > 0 && value.Length > characterLimit ? value.Substring(0, characterLimit) : value;
+                if (cut == this.value) return;
+                this.value = cut;
+                onValueChanged.Invoke(cut);
+            }
         }
     }
 }
