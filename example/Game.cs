@@ -13,6 +13,7 @@ public static class Game
     /// <summary>Game time that passes after each command.</summary>
     public const float Step = 0.5f;
 
+    static string shownScene;
     static readonly Dictionary<object, string> seen = new Dictionary<object, string>();
 
     /// <summary>Runs one command line and returns the screen it leaves.</summary>
@@ -84,12 +85,16 @@ public static class Game
     /// <summary>The texts, the objects switched on or off and the animator states that changed.</summary>
     public static string Screen(bool all)
     {
+        all |= Host.LoadedScene != shownScene;
+        shownScene = Host.LoadedScene;
         StringBuilder sb = new StringBuilder();
         sb.AppendLine($"--- {Host.LoadedScene}, {Host.GameTime:F1} s");
         foreach (GameObject g in Host.Objects.ToList())
         {
             string on = g.activeSelf ? "on" : "off";
-            if (Changed(g, on, all) && !all) sb.AppendLine($"{on}: {Path(g)}");
+            if (seen.ContainsKey(g) && Changed(g, on, all) && !all) sb.AppendLine($"{on}: {Path(g)}");
+            seen[g] = on;
+            if (Path(g).Contains("(Clone)")) continue;
             foreach (Component c in Host.ComponentsOf(g))
             {
                 if (c is Text t && g.activeInHierarchy && (Changed(t, t.text, all) || all) && t.text.Length > 0)
@@ -106,10 +111,10 @@ public static class Game
         {
             var hand = table.AllLobbyPlayers[table.PlayerIndex].TotalCards;
             string cards = string.Join(" ", hand.Select(c => c.name.Substring(0, 3) + (c.GetComponent<BoxCollider2D>().enabled ? "*" : "")));
-            if (Changed(hand, cards, all) && hand.Count > 0)
+            if ((Changed(hand, cards, all) || all) && hand.Count > 0)
                 sb.AppendLine($"hand ({(table.RunningPlayearId == table.PlayerIndex ? "your turn" : "seat " + table.RunningPlayearId + " plays")}): {cards}");
             string trick = string.Join(" ", table.CardInRunningUtter?.Select(c => c.name) ?? Enumerable.Empty<string>());
-            if (Changed(table.CardInRunningUtter ?? new List<GameObject>(), trick, all) && trick.Length > 0)
+            if ((Changed(table.CardInRunningUtter ?? new List<GameObject>(), trick, all) || all) && trick.Length > 0)
                 sb.AppendLine($"trick: {trick}");
         }
         return sb.ToString();

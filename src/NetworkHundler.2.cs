@@ -802,6 +802,7 @@ public partial class NetworkHundler : MonoBehaviour
         }
         yield return new WaitForSeconds(1);
         RunningPlayearId = HighestIndex;
+        firstUttarindex = RunningPlayearId;
         if (PhotonNetwork.player.IsMasterClient)
         {
             photonView.RPC("SettheTurnOfPlayer", PhotonTargets.All, HighestIndex, true);
@@ -870,6 +871,11 @@ public partial class NetworkHundler : MonoBehaviour
         }
         if (PlayerIndex == playerindex)
         {
+            // The rest of the local hand waits for the next turn.
+            foreach (GameObject g in AllLobbyPlayers[PlayerIndex].TotalCards)
+            {
+                g.GetComponent<BoxCollider2D>().enabled = false;
+            }
             SetPositionOfAllCards();
             Quaternion targetRotation = Quaternion.Euler(0, 0, -180);
             while (true)

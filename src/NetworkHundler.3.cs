@@ -63,6 +63,12 @@ public partial class NetworkHundler : MonoBehaviour
                                
 
                         }
+                        else
+                        {
+                            // A card of the led suit can reach the hand after the lead, such as
+                            // the hidden trump going back to the dealer, so it is enabled here.
+                            card.GetComponent<BoxCollider2D>().enabled = true;
+                        }
 
                     }
                 }

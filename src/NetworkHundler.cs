@@ -272,7 +272,7 @@ public partial class NetworkHundler : MonoBehaviour
     {
         if (BackCards.Contains(card))
         {
-            if (Global.Gm_Mode == 0 && PlayerIndex == HighestIndex && RunningPlayearId == PlayerIndex && Hakam == null)
+            if (Global.Gm_Mode == 0 && PlayerIndex == HighestIndex && AllLobbyPlayers[PlayerIndex].MyTurn && Hakam == null)
             {
                 HideIndex = BackCards.IndexOf(card);
                 Hakam = AllLobbyPlayers[PlayerIndex].TotalCards[HideIndex];
@@ -284,7 +284,13 @@ public partial class NetworkHundler : MonoBehaviour
             }
             return;
         }
-        if (RunningPlayearId != PlayerIndex || !AllLobbyPlayers[PlayerIndex].TotalCards.Contains(card))
+        // The local seat's card is due when the trick holds the cards of the seats before it.
+        int position = PlayerIndex - firstUttarindex;
+        if (position < 0)
+        {
+            position += MaxPlayer;
+        }
+        if (RunningPlayearId != PlayerIndex || CardInRunningUtter.Count != position || !AllLobbyPlayers[PlayerIndex].TotalCards.Contains(card))
         {
             return;
         }
@@ -307,10 +313,6 @@ public partial class NetworkHundler : MonoBehaviour
         if (card.tag == "9")
         {
             TotalMindi[card.name[0]].Remove(card);
-        }
-        foreach (GameObject g in AllLobbyPlayers[PlayerIndex].TotalCards)
-        {
-            g.GetComponent<BoxCollider2D>().enabled = false;
         }
         photonView.RPC("SetAnimationOfAiPlayerCard", PhotonTargets.All, card.name, PlayerIndex);
     }
@@ -1070,6 +1072,7 @@ public partial class NetworkHundler : MonoBehaviour
             PlayerCoin = PlayerCoin - Global.Table_Price;
 
             PlayerPrefs.SetInt("Coins", PlayerCoin);
+            PlayerPrefs.SetInt("TotalGamePlayed", PlayerPrefs.GetInt("TotalGamePlayed", 0) + 1);
             if (PhotonNetwork.player.IsMasterClient)
             {
                 PhotonNetwork.room.IsOpen = false;
