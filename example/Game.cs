@@ -49,7 +49,7 @@ public static class Game
                 Host.QuitRequested = true;
                 return "";
             default:
-                return "unknown command: " + parts[0];
+                return "unknown command: " + parts[0] + "\n";
         }
         Host.Run(Step);
         return Screen(false);
@@ -92,9 +92,9 @@ public static class Game
         foreach (GameObject g in Host.Objects.ToList())
         {
             string on = g.activeSelf ? "on" : "off";
+            if (Path(g).Contains("(Clone)")) continue;
             if (seen.ContainsKey(g) && Changed(g, on, all) && !all) sb.AppendLine($"{on}: {Path(g)}");
             seen[g] = on;
-            if (Path(g).Contains("(Clone)")) continue;
             foreach (Component c in Host.ComponentsOf(g))
             {
                 if (c is Text t && g.activeInHierarchy && (Changed(t, t.text, all) || all) && t.text.Length > 0)
@@ -111,8 +111,9 @@ public static class Game
         {
             var hand = table.AllLobbyPlayers[table.PlayerIndex].TotalCards;
             string cards = string.Join(" ", hand.Select(c => c.name.Substring(0, 3) + (c.GetComponent<BoxCollider2D>().enabled ? "*" : "")));
-            if ((Changed(hand, cards, all) || all) && hand.Count > 0)
-                sb.AppendLine($"hand ({(table.RunningPlayearId == table.PlayerIndex ? "your turn" : "seat " + table.RunningPlayearId + " plays")}): {cards}");
+            string line = $"hand ({(table.RunningPlayearId == table.PlayerIndex ? "your turn" : "seat " + table.RunningPlayearId + " plays")}): {cards}";
+            if ((Changed(hand, line, all) || all) && hand.Count > 0)
+                sb.AppendLine(line);
             string trick = string.Join(" ", table.CardInRunningUtter?.Select(c => c.name) ?? Enumerable.Empty<string>());
             if ((Changed(table.CardInRunningUtter ?? new List<GameObject>(), trick, all) || all) && trick.Length > 0)
                 sb.AppendLine($"trick: {trick}");

@@ -98,7 +98,7 @@ public static class PhotonNetwork
             && (expectedCustomRoomProperties ?? new Hashtable()).All(p => r.CustomProperties.TryGetValue(p.Key, out object v) && Equals(v, p.Value)));
         Host.Later(() =>
         {
-            if (match == null) { Host.Broadcast("OnPhotonRandomJoinFailed", new object[] { (short)32760, "No match found" }); return; }
+            if (match == null) { Host.Broadcast("OnPhotonRandomJoinFailed", (object)new object[] { (short)32760, "No match found" }); return; }
             Enter(match);
             Host.Broadcast("OnJoinedRoom");
         });
@@ -117,7 +117,7 @@ public static class PhotonNetwork
         };
         Host.Later(() =>
         {
-            if (rooms.Any(k => k.Name == r.Name)) { Host.Broadcast("OnPhotonCreateRoomFailed", new object[] { (short)32766, "Game already exists" }); return; }
+            if (rooms.Any(k => k.Name == r.Name)) { Host.Broadcast("OnPhotonCreateRoomFailed", (object)new object[] { (short)32766, "Game already exists" }); return; }
             rooms.Add(r);
             Enter(r);
             Host.Broadcast("OnCreatedRoom");
