@@ -11,7 +11,7 @@ namespace CompleteProject
 	/// </summary>
 	public class Purchaser : MonoBehaviour, IStoreListener
 	{
-		private static IStoreController m_StoreController;
+		private IStoreController m_StoreController;
 
 		public static string kProductIDConsumable = "coins_5000";
 		public static string kProductIDConsumable1 = "coins_10000";
