@@ -421,42 +421,11 @@ public partial class NetworkHundler : MonoBehaviour
     /// </summary>
     public GameObject PickTheHighestCardFromAnyUttar(char c, int Player_ID)
     {
-        GameObject Card = null;
-        if (c == 'c')
+        List<GameObject> Uttar = c == 'c' ? AllLobbyPlayers[Player_ID].Chatti : c == 'f' ? AllLobbyPlayers[Player_ID].Fali : c == 'k' ? AllLobbyPlayers[Player_ID].Kali : AllLobbyPlayers[Player_ID].Lali;
+        GameObject Card = PickTheHighestValueCard(Uttar);
+        if (Card == null)
         {
-            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Chatti);
-            if (Card == null)
-            {
-                Card = AllLobbyPlayers[Player_ID].Chatti.ElementAt(Random.Range(0,
-                    AllLobbyPlayers[Player_ID].Chatti.Count));
-            }
-        }
-        else if (c == 'f')
-        {
-            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Fali);
-            if (Card == null)
-            {
-                Card = AllLobbyPlayers[Player_ID].Fali.ElementAt(Random.Range(0,
-                    AllLobbyPlayers[Player_ID].Fali.Count));
-            }
-        }
-        else if (c == 'k')
-        {
-            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Kali);
-            if (Card == null)
-            {
-                Card = AllLobbyPlayers[Player_ID].Kali.ElementAt(Random.Range(0,
-                    AllLobbyPlayers[Player_ID].Kali.Count));
-            }
-        }
-        else
-        {
-            Card = PickTheHighestValueCard(AllLobbyPlayers[Player_ID].Lali);
-            if (Card == null)
-            {
-                Card = AllLobbyPlayers[Player_ID].Lali.ElementAt(Random.Range(0,
-                    AllLobbyPlayers[Player_ID].Lali.Count));
-            }
+            Card = Uttar.ElementAt(Random.Range(0, Uttar.Count));
         }
         return Card;
     }

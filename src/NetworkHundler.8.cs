@@ -12,7 +12,7 @@ public partial class NetworkHundler : MonoBehaviour
     /// <summary>
     /// Picks the third card of a trick before the trump is known. The partner led the trick, so
     /// highestIndex 0 means the partner is winning it. When the player is out of suit c, this call
-    /// sets the trump, as PickTheForthCardBeforeHakam does.
+    /// sets the trump through PickTheForthCardBeforeHakam.
     /// </summary>
     public GameObject PickTheThirdCardBeforeHakam(char c, int Player_ID, GameObject HighestCard)
     {
@@ -46,21 +46,8 @@ public partial class NetworkHundler : MonoBehaviour
         }
         else
         {
-            HakamPadi = true;
-
-            if (Global.Gm_Mode == 0)
-            {
-                HideHakamPadi = true;
-                SettheHakamOpenAnimation();
-                SetHakamToAllPlayers();
-                PickD = PickCardFromHakam(Player_ID);
-            }
-            else
-            {
-                PickD = PickCardToSetKatteHakam(Player_ID);
-                Hakam = PickD;
-                SetHakamToAllPlayers();
-            }
+            // Out of suit c, the trump is set as the fourth seat sets it.
+            PickD = PickTheForthCardBeforeHakam(c, Player_ID, HighestCard);
         }
 
         return PickD;
