@@ -110,7 +110,7 @@ public static class Game
             && table.AllLobbyPlayers[table.PlayerIndex].TotalCards != null)
         {
             var hand = table.AllLobbyPlayers[table.PlayerIndex].TotalCards;
-            string cards = string.Join(" ", hand.Select(c => c.name.Substring(0, 3) + (c.GetComponent<BoxCollider2D>().enabled ? "*" : "")));
+            string cards = string.Join(", ", hand.Select(c => c.name + (c.GetComponent<BoxCollider2D>().enabled ? "*" : "")));
             string line = $"hand ({(table.RunningPlayearId == table.PlayerIndex ? "your turn" : "seat " + table.RunningPlayearId + " plays")}): {cards}";
             if ((Changed(hand, line, all) || all) && hand.Count > 0)
                 sb.AppendLine(line);
