@@ -86,6 +86,7 @@ public static class Scenes
         Fill(hundler);
         for (int i = 0; i < hundler.AiPlayerName.Length; i++) hundler.AiPlayerName[i] = "Player " + (i + 1);
         hundler.ShowDisconnectingPopUp = true;
+        hundler.CounDown.transform.SetParent(hundler.TimerPannel.transform);
         // Child 2 of the loading panel is its retry state.
         hundler.Lodingpannel.transform.GetChild(2).gameObject.SetActive(false);
         foreach (Image seat in hundler.Players6.Concat(hundler.Highlight4).Concat(hundler.Highlight6))

@@ -62,14 +62,12 @@ public static class PhotonNetwork
     public static PhotonPlayer player { get; private set; } = new PhotonPlayer(1, true);
     public static string playerName { get => player.NickName; set => player.NickName = value; }
     public static Room room { get; private set; }
-    public static bool connected { get; private set; }
     public static bool isMasterClient => player.IsMasterClient;
 
     internal static void ResetStandIn()
     {
         rooms.Clear();
         room = null;
-        connected = false;
         player = new PhotonPlayer(1, true) { NickName = player.NickName };
         nextId = 1;
     }
@@ -83,7 +81,6 @@ public static class PhotonNetwork
                 Host.Broadcast("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
                 return;
             }
-            connected = true;
             Host.Broadcast("OnConnectedToPhoton");
             Host.Broadcast("OnConnectedToMaster");
             Host.Broadcast("OnJoinedLobby");
@@ -144,8 +141,7 @@ public static class PhotonNetwork
                 room = null;
                 Host.Broadcast("OnLeftRoom");
             }
-            connected = false;
-            Host.Broadcast("OnDisconnectedFromPhoton");
+                Host.Broadcast("OnDisconnectedFromPhoton");
         });
     }
 

@@ -19,7 +19,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; internal set; }
-        public ProductType type { get; internal set; }
     }
 
     public class ProductMetadata
@@ -76,7 +75,7 @@ namespace UnityEngine.Purchasing
         {
             products.all.Add(new Product
             {
-                definition = new ProductDefinition { id = id, type = type },
+                definition = new ProductDefinition { id = id },
                 metadata = new ProductMetadata { localizedPriceString = "USD " + (products.all.Count + 1) + ".99" }
             });
             return this;

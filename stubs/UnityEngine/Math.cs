@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -82,15 +81,6 @@ namespace UnityEngine
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
         public override bool Equals(object o) => o is Quaternion q && this == q;
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // z rotation only is what the table uses; this is exact for it.
-                float ez = MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z)) * 180f / MathF.PI;
-                return new Vector3(0, 0, ez < 0 ? ez + 360f : ez);
-            }
-        }
     }
 
     public struct Color

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => Host.FrameStep * timeScale;
-        public static float time => Host.GameTime;
     }
 
     public static class Random

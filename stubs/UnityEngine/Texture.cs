@@ -34,7 +34,7 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white;
         }
 
-        public Color GetPixel(int x, int y) =>
+        Color GetPixel(int x, int y) =>
             pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
 
         public void SetPixel(int x, int y, Color color)
