@@ -93,7 +93,7 @@ public static class Game
         {
             string on = g.activeSelf ? "on" : "off";
             if (Path(g).Contains("(Clone)")) continue;
-            if (seen.ContainsKey(g) && Changed(g, on, all) && !all) sb.AppendLine($"{on}: {Path(g)}");
+            if (seen.ContainsKey(g) && Changed(g, on, all)) sb.AppendLine($"{on}: {Path(g)}");
             seen[g] = on;
             foreach (Component c in Host.ComponentsOf(g))
             {
@@ -119,6 +119,12 @@ public static class Game
                 sb.AppendLine($"trick: {trick}");
         }
         return sb.ToString();
+    }
+
+    /// <summary>Notes which objects a scene starts with on, before its scripts run.</summary>
+    public static void Snapshot()
+    {
+        foreach (GameObject g in Host.Objects) seen[g] = g.activeSelf ? "on" : "off";
     }
 
     static string Path(GameObject g) =>

@@ -54,6 +54,7 @@ public static class Scenes
     public static void Boot()
     {
         Host.Reset();
+        Host.SceneLoaded = Game.Snapshot;
         Host.RegisterScene("MainCanvas", 0, BuildMenu);
         Host.RegisterScene("Table", TableIndex, BuildTable);
         BuildPrefabs();

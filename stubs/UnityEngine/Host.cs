@@ -34,6 +34,9 @@ namespace UnityEngine
         /// <summary>The objects of the loaded scene (and those kept across loads).</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
 
+        /// <summary>Called when a scene has been built, before its first frame.</summary>
+        public static Action SceneLoaded;
+
         /// <summary>Forgets every scene, object, prefab and saved state held in memory.</summary>
         public static void Reset()
         {
@@ -89,6 +92,7 @@ namespace UnityEngine
             invokes.RemoveAll(i => !!i.owner.gameObject.destroyed);
             LoadedScene = name;
             scenes[name]();
+            SceneLoaded?.Invoke();
         }
 
         static bool Kept(GameObject g) => g.kept || (g.transform.parent != null && Kept(g.transform.parent.gameObject));
