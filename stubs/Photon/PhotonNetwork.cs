@@ -10,9 +10,9 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, Others, MasterClient }
 
-public enum DisconnectCause { ExceptionOnConnect, DisconnectByServer, InternalReceiveException }
+public enum DisconnectCause { ExceptionOnConnect }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -43,8 +43,6 @@ public class Room : RoomInfo { }
 public class RoomOptions
 {
     public byte MaxPlayers { get; set; }
-    public bool IsOpen { get; set; } = true;
-    public bool IsVisible { get; set; } = true;
     public Hashtable CustomRoomProperties { get; set; }
     public string[] CustomRoomPropertiesForLobby { get; set; }
 }
@@ -108,8 +106,6 @@ public static class PhotonNetwork
         {
             Name = roomName ?? Guid.NewGuid().ToString(),
             MaxPlayers = roomOptions.MaxPlayers,
-            IsOpen = roomOptions.IsOpen,
-            IsVisible = roomOptions.IsVisible,
             CustomProperties = roomOptions.CustomRoomProperties ?? new Hashtable()
         };
         Host.Later(() =>
@@ -172,7 +168,7 @@ public class PhotonView : MonoBehaviour
 {
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
-        if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
+        if (target == PhotonTargets.Others) return;
         parameters = parameters ?? new object[0];
         foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList())
         {

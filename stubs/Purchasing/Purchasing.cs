@@ -10,11 +10,11 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable }
 
-    public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public enum InitializationFailureReason { PurchasingUnavailable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
     public class ProductDefinition
     {

@@ -88,8 +88,8 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList())
                 if (!Kept(g)) { objects.Remove(g); g.destroyed = true; }
-            coroutines.RemoveAll(c => !!c.owner.gameObject.destroyed);
-            invokes.RemoveAll(i => !!i.owner.gameObject.destroyed);
+            coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
+            invokes.RemoveAll(i => i.owner.gameObject.destroyed);
             LoadedScene = name;
             scenes[name]();
             SceneLoaded?.Invoke();
@@ -142,7 +142,7 @@ namespace UnityEngine
             foreach (var i in invokes.Where(i => i.at <= GameTime).ToList())
             {
                 invokes.Remove(i);
-                if (!i.owner.gameObject.destroyed) Call(i.owner, i.method);
+                if (!i.owner.gameObject.destroyed) Send(i.owner, i.method);
             }
 
             backThisFrame = false; tappedThisFrame = null;
@@ -170,11 +170,12 @@ namespace UnityEngine
         internal static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-        static void Send(MonoBehaviour b, string message)
+        /// <summary>Calls the script's method of that name, if it has one; a coroutine is started.</summary>
+        static void Send(MonoBehaviour b, string message, params object[] args)
         {
             MethodInfo m = Find(b.GetType(), message);
             if (m == null) return;
-            object r = m.Invoke(b, null);
+            object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
             if (r is IEnumerator e) b.StartCoroutine(e);
         }
 
@@ -194,19 +195,7 @@ namespace UnityEngine
         internal static void Broadcast(string name, params object[] args)
         {
             foreach (MonoBehaviour b in Behaviours())
-            {
-                MethodInfo m = Find(b.GetType(), name);
-                if (m == null || !!b.gameObject.destroyed) continue;
-                object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
-                if (r is IEnumerator e) b.StartCoroutine(e);
-            }
-        }
-
-        static void Call(MonoBehaviour b, string method)
-        {
-            MethodInfo m = Find(b.GetType(), method);
-            object r = m.Invoke(b, null);
-            if (r is IEnumerator e) b.StartCoroutine(e);
+                if (!b.gameObject.destroyed) Send(b, name, args);
         }
 
         internal static void Invoke(MonoBehaviour owner, string method, float delay) =>

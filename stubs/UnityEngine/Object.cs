@@ -29,25 +29,23 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            GameObject source = (GameObject)(Object)original;
             GameObject copy = source.CloneTree(null);
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            if (original is GameObject) return copy as T;
-            return copy.components[source.components.IndexOf(original as Component)] as T;
+            return copy as T;
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject g = target as GameObject ?? (target as Component)?.gameObject;
-            g.kept = true;
+            ((GameObject)target).kept = true;
         }
 
         /// <summary>Takes the object out of the scene, with its children.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject g = obj as GameObject ?? (obj as Component)?.gameObject;
+            GameObject g = (GameObject)obj;
             g.transform.SetParent(null);
             Host.Remove(g);
         }
