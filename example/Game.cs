@@ -82,7 +82,7 @@ public static class Game
         else Console.WriteLine("(" + name + " can't be pressed)");
     }
 
-    /// <summary>The texts, the objects switched on or off and the animator states that changed.</summary>
+    /// <summary>The texts, pictures, objects switched on or off and animator states that changed.</summary>
     public static string Screen(bool all)
     {
         all |= Host.LoadedScene != shownScene;
@@ -101,6 +101,8 @@ public static class Game
                     sb.AppendLine($"text {Path(g)}: {t.text.Replace("\n", " | ")}");
                 if (c is Animator a && a.State != null && Changed(a, a.State, all))
                     sb.AppendLine($"anim {Path(g)}: {a.State}");
+                if (c is Image im && im.sprite != null && g.activeInHierarchy && (Changed(im, SpriteName(im.sprite), all) || all))
+                    sb.AppendLine($"image {Path(g)}: {SpriteName(im.sprite)}");
                 if (c is InputField f && Changed(f, f.text, all) && f.text.Length > 0)
                     sb.AppendLine($"field {g.name}: {f.text}");
             }
@@ -126,6 +128,10 @@ public static class Game
     {
         foreach (GameObject g in Host.Objects) seen[g] = g.activeSelf ? "on" : "off";
     }
+
+    // A sprite by its name, a picture without one (a photo) by its size.
+    static string SpriteName(Sprite s) =>
+        string.IsNullOrEmpty(s.name) ? $"{s.rect.width}x{s.rect.height}" : s.name;
 
     static string Path(GameObject g) =>
         g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;

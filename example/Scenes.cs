@@ -66,15 +66,21 @@ public static class Scenes
         new GameObject("Canvas").AddComponent<Canvas>();
         new GameObject("Purchase").AddComponent<Purchaser>();
         if (GoogleMobileAdsDemoScript.instance == null || !Host.Objects.Contains(GoogleMobileAdsDemoScript.instance.gameObject))
-        {
-            GoogleMobileAdsDemoScript ads = new GameObject("GoogleMobileAdsDemoScript").AddComponent<GoogleMobileAdsDemoScript>();
-            ads.ApiUrl = "http://admin.ralletro.com/art_work/api/AdvertiseNewApplications/15/com.mindi.cote.online.multiplayer";
-        }
+            new GameObject("GoogleMobileAdsDemoScript").AddComponent<GoogleMobileAdsDemoScript>();
         MainGameScript menu = new GameObject("MainGameScript").AddComponent<MainGameScript>();
         menu.tablePrice = (int[])TablePrices.Clone();
         Fill(menu);
         menu.Name.onValueChanged.AddListener(text => menu.ChangePlayerName());
         menu.Name.onEndEdit.AddListener(text => menu.EndEditName());
+        // Each table button: child 2 the chosen mark, child 3 the lock; pressed, it selects its table.
+        for (int i = 0; i < menu.tablePriceButton.Length; i++)
+        {
+            int table = i;
+            StartOffChildren(menu.tablePriceButton[i].gameObject, 2, 3);
+            menu.tablePriceButton[i].onClick.AddListener(() => menu.SelectTable(table));
+        }
+        // Children 1 and 2 of the more-games panel are its loading state, 3 and 4 its retry state.
+        StartOffChildren(menu.MoreGamesPannel, 1, 2, 3, 4);
         DemoScript demo = new GameObject("DemoScript").AddComponent<DemoScript>();
         Fill(demo);
     }
@@ -89,9 +95,17 @@ public static class Scenes
         hundler.ShowDisconnectingPopUp = true;
         hundler.CounDown.transform.SetParent(hundler.TimerPannel.transform);
         // Child 2 of the loading panel is its retry state.
-        hundler.Lodingpannel.transform.GetChild(2).gameObject.SetActive(false);
+        StartOffChildren(hundler.Lodingpannel, 2);
+        // The trump popup's children, one a suit in GetHakamPopupIndex's order.
+        StartOffChildren(hundler.HakamPopup, 0, 1, 2, 3);
+        for (int i = 0; i < 4; i++) hundler.HakamPopup.transform.GetChild(i).gameObject.name = "cfkl"[i].ToString();
         foreach (Image seat in hundler.Players6.Concat(hundler.Highlight4).Concat(hundler.Highlight6))
             seat.gameObject.SetActive(false);
+    }
+
+    static void StartOffChildren(GameObject parent, params int[] children)
+    {
+        foreach (int i in children) parent.transform.GetChild(i).gameObject.SetActive(false);
     }
 
     static void BuildPrefabs()

@@ -16,8 +16,6 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public string InterstitialId = "interstitial";
 	public string BannerId = "banner";
 	public string RewardedId = "rewarded";
-	// The promotion server's list of apps.
-	public string ApiUrl;
 
 	public bool BonusAvailable;
 	public bool BannerAds_flag;
@@ -161,7 +159,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	/// </summary>
 	public IEnumerator APIcalling ()
 	{
-		WWW www = new WWW (ApiUrl);
+		WWW www = new WWW (MainGameScript.instance.More_game_url);
 		yield return www;
 		if (www.error != null) {
 			print ("Api error :- " + www.error);

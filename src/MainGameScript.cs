@@ -161,7 +161,7 @@ public class MainGameScript : MonoBehaviour {
 	string shareText="Mindi is a fun trick taking card game hailing from India, where it is quite popular. It is a mind blowing Indian card game. Card games are very popular everywhere. Download, Play, Enjoy and give us a review\nhttps://play.google.com/store/apps/details?id=com.mindi.cote.online.multiplayer";
 	string url="https://play.google.com/store/apps/details?id=com.mindi.card.games.multiplayer.solitaire.freecell";
 
-	string More_game_url="http://admin.ralletro.com/art_work/api/AdvertiseNewApplications/15/com.mindi.cote.online.multiplayer";
+	public string More_game_url="http://admin.ralletro.com/art_work/api/AdvertiseNewApplications/15/com.mindi.cote.online.multiplayer";
 	public int  z=0;
 	public int currentindex;
 	public Image adImage;

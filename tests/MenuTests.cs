@@ -33,7 +33,7 @@ public class MenuTests : Play
     {
         Do("click MainGameScript.ClickonSelectTableButton");
         Assert.Equal("PopExitScreen", State("SelectTablePannel"));
-        Do("click MainGameScript.SelectTable 2");
+        Do("press tablePriceButton2");
         Assert.Equal("1000", Text("TablePrice"));
         Assert.Equal(1000, PlayerPrefs.GetInt("TableValue", 0));
         Do("back");
