@@ -84,6 +84,7 @@ public class DemoScript : MonoBehaviour
             Texture2D Temp = ScaleTexture(Default.texture, 128, 128);
             byte[] bytes = Temp.EncodeToPNG();
             Global.PlayerImage = Convert.ToBase64String(bytes);
+            Global.ImageData = bytes;
         }
     }
     // Update is called once per frame

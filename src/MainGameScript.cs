@@ -164,6 +164,7 @@ public class MainGameScript : MonoBehaviour {
 	public string More_game_url="http://admin.ralletro.com/art_work/api/AdvertiseNewApplications/15/com.mindi.cote.online.multiplayer";
 	public int  z=0;
 	public int currentindex;
+	int missedOfflineAds;
 	public Image adImage;
 
 //	CROSS PROMOTION ANDROID
@@ -388,7 +389,7 @@ public class MainGameScript : MonoBehaviour {
 	/// <summary>
 	/// Shows the stored promotion image for index z, then advances z with wrap-around and saves it,
 	/// so the next call shows the next image. If the file for z is missing, it moves on and tries
-	/// the next index.
+	/// the next index, until each index has been tried once.
 	/// </summary>
 	public void ShowOfflineAds(){
 		BackBtnEvent="OfflineAd";
@@ -411,10 +412,14 @@ public class MainGameScript : MonoBehaviour {
 		} 
 		else{
 			z++;
-			if (z == PlayerPrefs.GetInt("totalcount",0)) {
+			if (z >= PlayerPrefs.GetInt("totalcount",0)) {
 				z = 0;
 			}
-			ShowOfflineAds ();
+			// Stops once every index was tried without an image.
+			if (++missedOfflineAds < PlayerPrefs.GetInt("totalcount",0)) {
+				ShowOfflineAds ();
+			}
+			missedOfflineAds = 0;
 		}
 	}
 	/// <summary>
@@ -982,12 +987,13 @@ public class MainGameScript : MonoBehaviour {
 		rewardedPanel_Flag = false;
 		BackBtnEvent="InterNetLoadingScreenOpen";
 		BackButtonEvent=new BackButtonDelegate(CancelToCheckInternetConnection);
-		StartCoroutine (checkInternetConnection ());
+		StartCoroutine (internetCheck = checkInternetConnection ());
 	}
+	IEnumerator internetCheck, videoWait;
 	public void CancelToCheckInternetConnection(){
 		HUD_panel.gameObject.SetActive (false);
-		StopCoroutine (checkInternetConnection ());
-		StopCoroutine (WaitForVideo ());
+		StopCoroutine (internetCheck);
+		StopCoroutine (videoWait);
 		rewardedPanel_Flag = true;
 
 		if (FirstScreen.activeSelf) {
@@ -1116,7 +1122,7 @@ public class MainGameScript : MonoBehaviour {
 					// ready.
 					GoogleMobileAdsDemoScript.instance.RequestRewardBasedVideo ();
 					WatchRewardedAdsBtn.gameObject.SetActive (false);
-					StartCoroutine (WaitForVideo ());
+					StartCoroutine (videoWait = WaitForVideo ());
 				}
 			}
 

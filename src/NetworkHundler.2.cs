@@ -98,9 +98,8 @@ public partial class NetworkHundler : MonoBehaviour
             GameDeck[i] = GameDeck[rnd];
             GameDeck[rnd] = tempGO;
         }
-        // Only the first 52 shuffled cards are scanned for tag "13", so if the deck holds more
-        // cards, any "13" cards past index 52 are not reported.
-        for (int i = 0; i < 52; i++)
+        // Every shuffled card is scanned for tag "13", so the aces of all decks are reported.
+        for (int i = 0; i < GameDeck.Count; i++)
         {
             if (GameDeck[i].tag == "13")
             {
@@ -130,8 +129,8 @@ public partial class NetworkHundler : MonoBehaviour
     public void CreateListCards()
     {
         gameState = GameState.WeightForHighestCard;
-        // Range with ints excludes the upper bound, so only groups 0..2 can be drawn.
-        int value = UnityEngine.Random.Range(0, 3);
+        // Range with ints excludes the upper bound, so any of the groups 0..3 can be drawn.
+        int value = UnityEngine.Random.Range(0, 4);
         List<GameObject> AddCard = new List<GameObject>();
         // This is a reference to the stored group, so shuffling it also reorders CheckC[value].
         AddCard = CheckC[value];
@@ -147,9 +146,9 @@ public partial class NetworkHundler : MonoBehaviour
             photonView.RPC("fillCheckhighestCard", PhotonTargets.All, g.name);
         }
         int temp = 0;
-        // Only the first four cards are compared, and a strict > keeps the earliest of any equal
-        // highest tags. HighestIndex becomes the dealer seat sent to all clients.
-        for (int i = 0; i < 4; i++)
+        // One card a seat is compared, and a strict > keeps the earliest of any equal highest
+        // tags. HighestIndex becomes the dealer seat sent to all clients.
+        for (int i = 0; i < MaxPlayer; i++)
         {
             if (int.Parse(AddCard[i].tag) > temp)
             {

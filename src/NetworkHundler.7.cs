@@ -538,11 +538,10 @@ public partial class NetworkHundler : MonoBehaviour
                 }
             }
         }
-        // At six players this second scan overwrites any suit found above with the last partner's
-        // result, even when that result is zero.
+        // At six players the second scan looks at the other partner when the first gave none.
         if (MaxPlayer == 6)
         {
-            if (CheckCount == 2)
+            if (CheckCount == 2 && HakamUttar == 0)
             {
                 TempPlayer_Id = TempPlayer_Id + 2;
                 if (TempPlayer_Id >= MaxPlayer)
@@ -567,10 +566,10 @@ public partial class NetworkHundler : MonoBehaviour
                                     HakamUttar = new char();
                                 }
                             }
-                            if (HakamUttar != 0)
-                            {
-                                break;
-                            }
+                        }
+                        if (HakamUttar != 0)
+                        {
+                            break;
                         }
                     }
                 }

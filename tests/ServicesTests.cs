@@ -178,6 +178,8 @@ public class OnlineServicesTests : LoggedPlay
     [Fact]
     public void OfflineAdsCycleThroughTheSavedImagesAndWrap()
     {
+        Do("click MainGameScript.ShowOfflineAds");
+        Assert.False(On("adImage"));
         Do("click MainGameScript.ClickOnMoreGames");
         Do("back");
         var shown = new List<int>();
@@ -188,6 +190,9 @@ public class OnlineServicesTests : LoggedPlay
         }
         Assert.Equal(new[] { 0, 1, 0 }, shown);
         Assert.True(On("adImage"));
+        Game.Script<MainGameScript>().z = 5;
+        Do("click MainGameScript.ShowOfflineAds");
+        Assert.Equal(0, Game.Script<MainGameScript>().currentindex);
     }
 }
 

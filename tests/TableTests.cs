@@ -97,13 +97,17 @@ public class TableTests : Play
     [Fact]
     public void T2_DealGivesEachSeatThirteenCardsSortedBySuit()
     {
+        Environment.SetEnvironmentVariable("STANDIN_SEED", "1"); // the sixth seat draws the highest card
+        Restart();
         Sit("clickonThirdDock", "ClickonKatteMode");
         PlayUntil(t => t.gameState == GameState.GameStart);
         Assert.Equal(6, Table.AllLobbyPlayers.Count);
         AssertDealt();
         Assert.Equal(78, Table.AllLobbyPlayers.SelectMany(p => p.TotalCards).Concat(Table.CardInRunningUtter).Distinct().Count());
         Assert.All(Table.AllLobbyPlayers, p => Assert.Equal(p.TotalCards.OrderByDescending(c => c.name).ToList(), p.TotalCards));
-        Assert.InRange(Table.HighestIndex, 0, 3);
+        List<int> drawn = Table.CheckhighestCard.Take(6).Select(c => int.Parse(c.tag)).ToList();
+        Assert.Equal(drawn.IndexOf(drawn.Max()), Table.HighestIndex);
+        Assert.Equal(12, Table.TotalAekka.Values.Sum(aces => aces.Count) + Table.CardInRunningUtter.Count(c => c.tag == "13"));
     }
 
     [Fact]

@@ -36,6 +36,7 @@ public class RoomInfo
     public byte MaxPlayers { get; internal set; }
     public Hashtable CustomProperties { get; internal set; } = new Hashtable();
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
+    internal int lastId; // a room numbers its players in the order they come, and never twice
 }
 
 public class Room : RoomInfo { }
@@ -121,7 +122,7 @@ public static class PhotonNetwork
 
     static void Enter(Room r)
     {
-        player = new PhotonPlayer(r.players.Count == 0 ? 1 : r.players.Max(p => p.ID) + 1, true) { NickName = player.NickName };
+        player = new PhotonPlayer(++r.lastId, true) { NickName = player.NickName };
         r.players.Add(player);
         room = r;
     }
@@ -149,7 +150,7 @@ public static class PhotonNetwork
     /// <summary>For tests: another player joins the local player's room.</summary>
     public static PhotonPlayer AddRemotePlayer(string nickName)
     {
-        PhotonPlayer p = new PhotonPlayer(room.players.Max(k => k.ID) + 1, false) { NickName = nickName };
+        PhotonPlayer p = new PhotonPlayer(++room.lastId, false) { NickName = nickName };
         room.players.Add(p);
         Host.Broadcast("OnPhotonPlayerConnected", p);
         return p;
