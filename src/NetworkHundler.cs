@@ -1,3 +1,4 @@
+using PhotonHashtable = ExitGames.Client.Photon.Hashtable;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -621,6 +622,42 @@ public partial class NetworkHundler : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         ClickOnFindOnlineMatch();
+    }
+
+    // Joins an open room of this table (price, mode, decks and size), or creates one.
+    public void ClickOnFindOnlineMatch()
+    {
+        if (GoogleMobileAdsDemoScript.instance.Join)
+        {
+            PhotonNetwork.JoinRandomRoom(TableProperties(), (byte)MaxPlayer);
+        }
+        else
+        {
+            CreateTableRoom();
+        }
+    }
+
+    private void OnPhotonRandomJoinFailed(object[] codeAndMsg)
+    {
+        CreateTableRoom();
+    }
+
+    void CreateTableRoom()
+    {
+        RoomOptions options = new RoomOptions();
+        options.MaxPlayers = (byte)MaxPlayer;
+        options.CustomRoomProperties = TableProperties();
+        options.CustomRoomPropertiesForLobby = new string[] { Global.TablePrice, Global.GameMode, Global.TotalDeck };
+        PhotonNetwork.CreateRoom(null, options, TypedLobby.Default);
+    }
+
+    PhotonHashtable TableProperties()
+    {
+        PhotonHashtable properties = new PhotonHashtable();
+        properties.Add(Global.TablePrice, Global.Table_Price);
+        properties.Add(Global.GameMode, Global.Gm_Mode);
+        properties.Add(Global.TotalDeck, Global.Total_Deck);
+        return properties;
     }
 
     private void OnFailedToConnectToPhoton(DisconnectCause cause)

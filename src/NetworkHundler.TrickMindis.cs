@@ -1,4 +1,3 @@
-using PhotonHashtable = ExitGames.Client.Photon.Hashtable;
 using UnityEngine;
 using UnityEngine.UI;
 using ExitGames.Client.Photon;
@@ -6,47 +5,11 @@ using System.Collections;
 using System.Collections.Generic;
 public partial class NetworkHundler : MonoBehaviour
 {
-    // Joins an open room of this table (price, mode, decks and size), or creates one.
-    public void ClickOnFindOnlineMatch()
-    {
-        if (GoogleMobileAdsDemoScript.instance.Join)
-        {
-            PhotonNetwork.JoinRandomRoom(TableProperties(), (byte)MaxPlayer);
-        }
-        else
-        {
-            CreateTableRoom();
-        }
-    }
-
-    private void OnPhotonRandomJoinFailed(object[] codeAndMsg)
-    {
-        CreateTableRoom();
-    }
-
-    void CreateTableRoom()
-    {
-        RoomOptions options = new RoomOptions();
-        options.MaxPlayers = (byte)MaxPlayer;
-        options.CustomRoomProperties = TableProperties();
-        options.CustomRoomPropertiesForLobby = new string[] { Global.TablePrice, Global.GameMode, Global.TotalDeck };
-        PhotonNetwork.CreateRoom(null, options, TypedLobby.Default);
-    }
-
-    PhotonHashtable TableProperties()
-    {
-        PhotonHashtable properties = new PhotonHashtable();
-        properties.Add(Global.TablePrice, Global.Table_Price);
-        properties.Add(Global.GameMode, Global.Gm_Mode);
-        properties.Add(Global.TotalDeck, Global.Total_Deck);
-        return properties;
-    }
-
     /// <summary>
     /// Ends a trick for whichever seat won it. It counts the tens and credits them to one team,
     /// starts each played card's fly-off animation, updates trick totals, and then hands off to a
-    /// coroutine to finish hiding the cards. The name suggests it runs as an RPC, so every client
-    /// computes the same team from its own PlayerIndex.
+    /// coroutine to finish hiding the cards. It runs on every client through the UttarAnim RPC, so
+    /// every client computes the team from its own PlayerIndex.
     /// </summary>
     public void RpcHide_RunningCard_rpc(int index)
     {
