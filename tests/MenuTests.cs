@@ -8,7 +8,7 @@ public class MenuTests : Play
     static string State(string name) => Get<Animator>(name).State;
 
     [Fact]
-    public void M1_FreshStartShowsDefaultsAndAStartKeepsWhatWasSaved()
+    public void FreshStartShowsDefaultsAndAStartKeepsWhatWasSaved()
     {
         Assert.Equal("5000", Text("ShowCoinText"));
         Assert.Equal(5000, PlayerPrefs.GetInt("Coins", 0));
@@ -29,7 +29,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M2_SelectTableShowsAndSavesThePriceAndLocksDearTables()
+    public void SelectTableShowsAndSavesThePriceAndLocksDearTables()
     {
         Do("click MainGameScript.ClickonSelectTableButton");
         Assert.Equal("PopExitScreen", State("SelectTablePannel"));
@@ -58,7 +58,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M3_LobbyDocksSetDecksAndPlayersAndModesOpenTheTableInformation()
+    public void LobbyDocksSetDecksAndPlayersAndModesOpenTheTableInformation()
     {
         Do("click MainGameScript.ClickOnPlayOffline");
         Assert.True(On("SecoundScreen"));
@@ -114,7 +114,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_NameIsCutToEightCharactersABlankNameBecomesGuestAndBothAreSaved()
+    public void NameIsCutToEightCharactersABlankNameBecomesGuestAndBothAreSaved()
     {
         Do("click MainGameScript.ClickOnPlayerProfile");
         Do("type Name AshaKumariLong");
@@ -126,7 +126,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M6_SoundAndVibrateSwitchesFlipAndAreReadBackOnTheNextStart()
+    public void SoundAndVibrateSwitchesFlipAndAreReadBackOnTheNextStart()
     {
         Do("click MainGameScript.ClickOnSetting");
         Do("click MainGameScript.ClickOnSound");
@@ -142,7 +142,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M7_BackClosesTheOpenPanelElseOpensTheExitDialog()
+    public void BackClosesTheOpenPanelElseOpensTheExitDialog()
     {
         Do("click MainGameScript.ClickOnPlayWithWifi");
         Assert.True(On("DisableComingSoonPanelbtn"));

@@ -23,7 +23,7 @@ public abstract class LoggedPlay : Play
 public class ServicesTests : LoggedPlay
 {
     [Fact]
-    public void M4_FindMatchLoadsTheTableAfterTheInterstitial()
+    public void FindMatchLoadsTheTableAfterTheInterstitial()
     {
         Do("click MainGameScript.ClickOnPlayOffline");
         Do("click MainGameScript.clickonThirdDock");
@@ -37,7 +37,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M8_DailyBonusIsDueOnAFirstStartAddsAThousandAndComesBackADayLater()
+    public void DailyBonusIsDueOnAFirstStartAddsAThousandAndComesBackADayLater()
     {
         Assert.True(On("DailyRewardDissablePannel"));
         Do("click MainGameScript.ClickonCollectDailyBonus");
@@ -53,7 +53,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M9_StorePurchasesFailUnpaidAndLeaveTheCoinsAlone()
+    public void StorePurchasesFailUnpaidAndLeaveTheCoinsAlone()
     {
         Do("click MainGameScript.ClickOnGetOffers");
         Assert.Equal("PurchasePannelEnableAnimation", Get<Animator>("Store").State);
@@ -85,7 +85,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M10_FreeChipsWithoutInternetAsksToCheckTheConnection()
+    public void FreeChipsWithoutInternetAsksToCheckTheConnection()
     {
         Do("click MainGameScript.ClickOnGetChips");
         Assert.Equal("Check your internet connection and try again.", RewardText);
@@ -95,7 +95,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M11_MoreGamesWithoutInternetShowsTheRetryState()
+    public void MoreGamesWithoutInternetShowsTheRetryState()
     {
         Do("click MainGameScript.ClickOnMoreGames");
         Transform panel = Game.Find("MoreGamesPannel").transform;
@@ -104,7 +104,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M12_ShareSendsTheAndroidIntentAndRateOpensTheStorePage()
+    public void ShareSendsTheAndroidIntentAndRateOpensTheStorePage()
     {
         Do("click MainGameScript.ClickOnShare");
         string share = Log.Single(l => l.Contains("startActivity"));
@@ -115,7 +115,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M13_LeaderboardAsksToSignInThenShows()
+    public void LeaderboardAsksToSignInThenShows()
     {
         Do("click MainGameScript.LeaderBoard");
         Assert.True(On("DissableAuthanticatePannel"));
@@ -127,7 +127,7 @@ public class ServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M14_HowToPlayOpensTheInformationAfterTheInterstitialOrAtOnceWithoutAds()
+    public void HowToPlayOpensTheInformationAfterTheInterstitialOrAtOnceWithoutAds()
     {
         Do("click MainGameScript.ClickOnHowToPlay");
         Assert.Contains("ad: interstitial shown", Log);
@@ -149,7 +149,7 @@ public class OnlineServicesTests : LoggedPlay
     public OnlineServicesTests() : base(("STANDIN_INTERNET", Internet)) { }
 
     [Fact]
-    public void M10_AWatchedVideoAddsAThousandChipsOnce()
+    public void AWatchedVideoAddsAThousandChipsOnce()
     {
         Do("click MainGameScript.ClickOnGetChips");
         Assert.Equal("Watch full Video to get 1000 chips.", RewardText);
@@ -160,7 +160,7 @@ public class OnlineServicesTests : LoggedPlay
     }
 
     [Fact]
-    public void M11_MoreGamesListsThePromotedAppsAndOpensTheirStoreLinks()
+    public void MoreGamesListsThePromotedAppsAndOpensTheirStoreLinks()
     {
         Do("click MainGameScript.ClickOnMoreGames");
         Transform list = Game.Find("MoreContent").transform;
@@ -201,7 +201,7 @@ public class NoAdsTests : LoggedPlay
     public NoAdsTests() : base(("STANDIN_INTERNET", Path.Combine(AppContext.BaseDirectory, "internet")), ("STANDIN_NO_ADS", "1")) { }
 
     [Fact]
-    public void M10_WithNoVideoLoadedANewOneIsRequestedAndWaitedFor()
+    public void WithNoVideoLoadedANewOneIsRequestedAndWaitedFor()
     {
         Do("click MainGameScript.ClickOnGetChips");
         Assert.StartsWith("No Video Ads available right now!", RewardText);
@@ -224,7 +224,7 @@ public class GalleryTests : Play
     }
 
     [Fact]
-    public void M5_APickedPhotoIsSavedAsJpgAndCroppedToACentredSquareOnTheNextStart()
+    public void APickedPhotoIsSavedAsJpgAndCroppedToACentredSquareOnTheNextStart()
     {
         Do("click DemoScript.OpenGalleryButton");
         byte[] saved = File.ReadAllBytes(Path.Combine(Data, "ProfileTexture"));

@@ -62,7 +62,7 @@ public class TableTests : Play
     static void PlayToTheEnd() => PlayUntil(t => t.gameState == GameState.GameEnd);
 
     [Fact]
-    public void T1_StartFindsOrCreatesTheRoomCountsDownAndFillsTheSeats()
+    public void StartFindsOrCreatesTheRoomCountsDownAndFillsTheSeats()
     {
         Sit("clickonSecoundDock", "ClickonHideMode", "JoinTable");
         Host.Run(3);
@@ -95,7 +95,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T2_DealGivesEachSeatThirteenCardsSortedBySuit()
+    public void DealGivesEachSeatThirteenCardsSortedBySuit()
     {
         Environment.SetEnvironmentVariable("STANDIN_SEED", "1"); // the sixth seat draws the highest card
         Restart();
@@ -111,7 +111,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T3_HideModeHidesATrumpRevealsItOnTheFirstVoidAndTintsTrumpCards()
+    public void HideModeHidesATrumpRevealsItOnTheFirstVoidAndTintsTrumpCards()
     {
         Sit("clickonFirstDock", "ClickonHideMode");
         PlayUntil(t => t.Hakam != null);
@@ -126,7 +126,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T4_KatteTrumpIsTheSuitOfTheFirstCardPlayedOffSuit()
+    public void KatteTrumpIsTheSuitOfTheFirstCardPlayedOffSuit()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         PlayUntil(t => t.HakamPadi);
@@ -135,7 +135,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T5_OnlyALegalCardCanBeTappedAndATapPlaysIt()
+    public void OnlyALegalCardCanBeTappedAndATapPlaysIt()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         PlayUntil(t => t.gameState == GameState.GameStart && t.RunningPlayearId == t.PlayerIndex && t.CardInRunningUtter.Count > 0
@@ -158,7 +158,7 @@ public class TableTests : Play
     [InlineData("clickonSecoundDock", "ClickonHideMode")]
     [InlineData("clickonThirdDock", "ClickonKatteMode")]
     [InlineData("clickonThirdDock", "ClickonHideMode")]
-    public void T6_AiSeatsPlayWholeGamesToTheResultFollowingSuit(string dock, string mode)
+    public void AiSeatsPlayWholeGamesToTheResultFollowingSuit(string dock, string mode)
     {
         Sit(dock, mode);
         int revokes = PlayUntil(t => t.gameState == GameState.GameEnd);
@@ -176,7 +176,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T7_TrickGoesToTrumpThenTheLedSuitAndATieToTheLaterCard()
+    public void TrickGoesToTrumpThenTheLedSuitAndATieToTheLaterCard()
     {
         Sit("clickonSecoundDock", "ClickonKatteMode");
         Host.Run(14);
@@ -208,7 +208,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T8_ResultScreenPaysTwiceThePriceOnAWinOnly()
+    public void ResultScreenPaysTwiceThePriceOnAWinOnly()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         PlayToTheEnd();
@@ -228,7 +228,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T9_ContinueStartsTheNextGameOrShowsNotEnoughCoinsAndHomeGoesToTheMenu()
+    public void ContinueStartsTheNextGameOrShowsNotEnoughCoinsAndHomeGoesToTheMenu()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         PlayToTheEnd();
@@ -250,7 +250,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T10_TableMenuExitScreenInformationSwitchesAndLeaving()
+    public void TableMenuExitScreenInformationSwitchesAndLeaving()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         Host.Run(3);
@@ -274,7 +274,7 @@ public class TableTests : Play
     }
 
     [Fact]
-    public void T11_LeavingTheRoomShowsTheDisconnectPopupAndALeaverBecomesAnAi()
+    public void LeavingTheRoomShowsTheDisconnectPopupAndALeaverBecomesAnAi()
     {
         Sit("clickonFirstDock", "ClickonKatteMode");
         Host.Run(2);
@@ -295,7 +295,7 @@ public class ServerDownTests : Play
     public ServerDownTests() : base(("STANDIN_SERVER_DOWN", "1")) { }
 
     [Fact]
-    public void T11_AServerThatCantBeReachedShowsTheRetryState()
+    public void AServerThatCantBeReachedShowsTheRetryState()
     {
         Do("click MainGameScript.ClickOnPlayOffline");
         Do("click MainGameScript.clickonFirstDock");
