@@ -156,7 +156,6 @@ public class MainGameScript : MonoBehaviour {
 	public Button MoreGames;
 
 
-	static BackButtonDelegate uu;
 
 	string shareText="Mindi is a fun trick taking card game hailing from India, where it is quite popular. It is a mind blowing Indian card game. Card games are very popular everywhere. Download, Play, Enjoy and give us a review\nhttps://play.google.com/store/apps/details?id=com.mindi.cote.online.multiplayer";
 	string url="https://play.google.com/store/apps/details?id=com.mindi.card.games.multiplayer.solitaire.freecell";

@@ -1018,16 +1018,16 @@ public partial class NetworkHundler : MonoBehaviour
 
     public bool CheckMindiInRunningUttar(List<GameObject> Cards)
     {
-        bool Miny = false;
+        bool MindiFound = false;
         for (int i = 0; i < Cards.Count; i++)
         {
             if (Cards[i].tag == "9")
             {
-                Miny = true;
+                MindiFound = true;
                 break;
             }
         }
-        return Miny;
+        return MindiFound;
     }
 
     /// <summary>
